@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RightMargin : MonoBehaviour
+{
+    public RightMargin()
+    {
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width - 4, Screen.height / 2, 5));
+        var height = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 5)).y * 2;
+        var localScale = this.transform.localScale;
+        localScale.y = height;
+        this.transform.localScale = localScale;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
