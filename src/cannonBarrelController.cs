@@ -23,7 +23,7 @@ public class cannonBarrelController : MonoBehaviour
         else if (!(transform.eulerAngles.z >= 240))
         {
             Vector3 eulerAngles = transform.eulerAngles;
-            eulerAngles.z = 240;
+            eulerAngles.z = 240.01f;
             transform.eulerAngles = eulerAngles;
         }
         else if (!(transform.eulerAngles.z <= 300))

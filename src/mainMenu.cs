@@ -38,6 +38,8 @@ public class mainMenu : MonoBehaviour
             sphereController.balls = 10;
             target.currentTargets = 3;
             level.sessionPoints = 0;
+            gameOver = false;
+            win = false;
             Application.LoadLevel(1);
         }
 
