@@ -47,7 +47,7 @@ public static class Program
             case "show":
                 return Show();
             case "frames":
-                for (var i = 0; i < int.Parse(rest); i++)
+                for (var i = int.Parse(rest); i > 0; i--)
                     Engine.Frame();
                 return "";
             case "click":

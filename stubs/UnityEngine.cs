@@ -256,7 +256,7 @@ namespace UnityEngine
     // The engine's loop, as Unity runs it: the scene, frames, coroutines and collisions.
     public static class Engine
     {
-        public class Coroutine
+        internal class Coroutine
         {
             public MonoBehaviour owner;
             public IEnumerator routine;
