@@ -39,7 +39,7 @@ public class sphereController : MonoBehaviour {
 				var nickname = PlayerPrefs.GetString("currentNickname");
 				playerPrefsx playerScript = null;
 				playerScript = (playerPrefsx)GameObject.FindGameObjectWithTag("playerPrefXObject").GetComponent(typeof(playerPrefsx));
-				level.sessionPoints += target.currentTargets * 10;
+				level.sessionPoints += (target.maxTargets - target.currentTargets) * 10;
 				var scorePointsList  = new System.Collections.Generic.List<int>();
 				scorePointsList.Add(level.sessionPoints);
 				for(var i = 0; i < playerPrefsx.GetIntArray(nickname).Length; i++)

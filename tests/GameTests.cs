@@ -240,7 +240,7 @@ public class GameTests
         Fire();
         Run("hit sphere target");
         Lose();
-        Assert.Equal(new[] { 20 }, playerPrefsx.GetIntArray("Ann"));
+        Assert.Equal(new[] { 10 }, playerPrefsx.GetIntArray("Ann"));
         Assert.Equal(new[] { "Ann" }, playerPrefsx.GetStringArray("allNicknames"));
     }
 
