@@ -19,7 +19,7 @@ public class level : MonoBehaviour
     {
         sphereController.balls = 10;
         sphereController.allBounces = sphereController.balls * 10;
-        target.currentTargets = 3;
+        target.currentTargets = target.maxTargets;
         currentLevel = levelNumber;
     }
 
@@ -30,7 +30,7 @@ public class level : MonoBehaviour
             sessionPoints += sphereController.balls * 10;
             if (levelNumber == 1)
             {
-                target.currentTargets = 3;
+                target.currentTargets = target.maxTargets;
                 sphereController.balls = 10;
                 sphereController.allBounces = sphereController.balls * 10;
                 Application.LoadLevel(2);
@@ -39,7 +39,7 @@ public class level : MonoBehaviour
             {
                 if (levelNumber == 2)
                 {
-                    target.currentTargets = 3;
+                    target.currentTargets = target.maxTargets;
                     sphereController.balls = 10;
                     sphereController.allBounces = sphereController.balls * 10;
                     Application.LoadLevel(3);

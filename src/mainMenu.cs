@@ -36,7 +36,7 @@ public class mainMenu : MonoBehaviour
         if (GUI.Button(new Rect(x - 150, y - 65, 130, 30), "Start Game"))
         {
             sphereController.balls = 10;
-            target.currentTargets = 3;
+            target.currentTargets = target.maxTargets;
             level.sessionPoints = 0;
             gameOver = false;
             win = false;

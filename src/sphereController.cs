@@ -33,7 +33,7 @@ public class sphereController : MonoBehaviour {
 		}
 		if (allBounces == 0 )
 		{
-			if (PlayerPrefs.HasKey("currentNickname") && target.currentTargets != 3)
+			if (PlayerPrefs.HasKey("currentNickname") && target.currentTargets != target.maxTargets)
 			{
 				var currentPoints = 0;
 				var nickname = PlayerPrefs.GetString("currentNickname");
