@@ -27,8 +27,7 @@ public class cannonShootingController : MonoBehaviour
             else
                 if (Input.GetKeyUp("space"))
                 {
-                    Rigidbody ball = null;
-                    ball = (Rigidbody)Object.Instantiate(sphere, this.transform.position, this.transform.rotation);
+                    var ball = (Rigidbody)Object.Instantiate(sphere, this.transform.position, this.transform.rotation);
                     ball.AddRelativeForce(Vector3.down * amountOfForce * 500);
                     sphereController.balls--;
                     muzzleController = (muzzleFlash)GameObject.FindGameObjectWithTag("muzzleFire").GetComponent(typeof(muzzleFlash));

@@ -47,10 +47,8 @@ public class highScore : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        var x = default(float);
-        x = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).x;
-        var y = default(float);
-        y = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).y;
+        var x = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).x;
+        var y = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).y;
         GUI.skin = highScoresSkin;
         var offset = 250;
         if (highScores.length > 0)

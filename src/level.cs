@@ -51,8 +51,7 @@ public class level : MonoBehaviour
                         {
                             var bestScore = 0;
                             var nickname = PlayerPrefs.GetString("currentNickname");
-                            playerPrefsx prefs = null;
-                            prefs = (playerPrefsx)GameObject.FindGameObjectWithTag("playerPrefXObject").GetComponent(typeof(playerPrefsx));
+                            var prefs = (playerPrefsx)GameObject.FindGameObjectWithTag("playerPrefXObject").GetComponent(typeof(playerPrefsx));
                             var newScores = new List<int>();
                             newScores.Add(sessionPoints);
                             var storedScores = playerPrefsx.GetIntArray(nickname);

@@ -23,10 +23,8 @@ public class mainMenu : MonoBehaviour
     public virtual void OnGUI()
     {
         GUI.skin = mainMenuSkin;
-        var x = default(float);
-        x = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).x;
-        var y = default(float);
-        y = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).y;
+        var x = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).x;
+        var y = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).y;
         y -= 200;
         if (gameOver)
             GUI.Label(new Rect(x - 150, y - 105, 400, 150), "YOU LOSE!");

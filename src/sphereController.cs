@@ -37,8 +37,7 @@ public class sphereController : MonoBehaviour {
 			{
 				var currentPoints = 0;
 				var nickname = PlayerPrefs.GetString("currentNickname");
-				playerPrefsx playerScript = null;
-				playerScript = (playerPrefsx)GameObject.FindGameObjectWithTag("playerPrefXObject").GetComponent(typeof(playerPrefsx));
+				var playerScript = (playerPrefsx)GameObject.FindGameObjectWithTag("playerPrefXObject").GetComponent(typeof(playerPrefsx));
 				level.sessionPoints += (target.maxTargets - target.currentTargets) * 10;
 				var scorePointsList  = new System.Collections.Generic.List<int>();
 				scorePointsList.Add(level.sessionPoints);
