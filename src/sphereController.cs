@@ -50,9 +50,9 @@ public class sphereController : MonoBehaviour {
 					playerPrefsx.SetIntArray(nickname , scorePointsList.ToArray());
 				}
 				var allNicknamesList = new System.Collections.Generic.List<string>();
-				for(var i1 = 0; i1 < playerPrefsx.GetStringArray("allNicknames").Length; i1++)
+				for(var i = 0; i < playerPrefsx.GetStringArray("allNicknames").Length; i++)
 				{
-					allNicknamesList.Add(playerPrefsx.GetStringArray("allNicknames")[i1]);
+					allNicknamesList.Add(playerPrefsx.GetStringArray("allNicknames")[i]);
 				}
 				if(allNicknamesList.Count == 0)
 				{
