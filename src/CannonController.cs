@@ -21,14 +21,14 @@ public class cannonController : MonoBehaviour
         upmost = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height - 40, 5)).y;
         downmost = Camera.main.ScreenToWorldPoint(new Vector3(0, 44, 5)).y;
         cubeposition = this.transform.position.y;
-        if (!(cubeposition <= upmost))
+        if (cubeposition > upmost)
         {
             Vector3 position = this.transform.position;
             position.y = upmost;
             this.transform.position = position;
         }
 
-        if (!(cubeposition >= downmost))
+        if (cubeposition < downmost)
         {
             Vector3 position = this.transform.position;
             position.y = downmost;

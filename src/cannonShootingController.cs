@@ -20,7 +20,7 @@ public class cannonShootingController : MonoBehaviour
     {
         if (sphereController.balls != 0)
             if (Input.GetKey("space"))
-                if (!(amountOfForce >= 1.1f))
+                if (amountOfForce < 1.1f)
                     amountOfForce += Time.deltaTime;
                 else
                     amountOfForce = 1.1f;
