@@ -7,10 +7,6 @@ public class cannonController : MonoBehaviour
     public float downmost;
     public float cubeposition;
 
-    public cannonController()
-    {
-    }
-
     public virtual void Start()
     {
         this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(45, Screen.height / 2, 5));

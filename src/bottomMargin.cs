@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class bottomMargin : MonoBehaviour
 {
-    public bottomMargin()
-    {
-    }
-
     public virtual void Start()
     {
     }

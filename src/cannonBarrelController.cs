@@ -6,10 +6,6 @@ public class cannonBarrelController : MonoBehaviour
     [System.NonSerialized]
     public static float angle;
 
-    public cannonBarrelController()
-    {
-    }
-
     public virtual void Start()
     {
     }

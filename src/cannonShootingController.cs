@@ -8,10 +8,6 @@ public class cannonShootingController : MonoBehaviour
     public static float amountOfForce;
     public muzzleFlash muzzleController;
 
-    public cannonShootingController()
-    {
-    }
-
     public virtual void Start()
     {
     }

@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class LeftMargin : MonoBehaviour
 {
-    public LeftMargin()
-    {
-    }
-
     public virtual void Start()
     {
     }

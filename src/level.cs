@@ -11,10 +11,6 @@ public class level : MonoBehaviour
     [System.NonSerialized]
     public static int sessionPoints;
 
-    public level()
-    {
-    }
-
     public virtual void Start()
     {
         sphereController.balls = 10;

@@ -16,10 +16,6 @@ public class mainMenu : MonoBehaviour
         nickname = "Please enter Nickname";
     }
 
-    static mainMenu()
-    {
-    }
-
     public virtual void OnGUI()
     {
         GUI.skin = mainMenuSkin;

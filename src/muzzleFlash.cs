@@ -4,10 +4,6 @@ using System.Collections;
 [System.Serializable]
 public class muzzleFlash : MonoBehaviour
 {
-    public muzzleFlash()
-    {
-    }
-
     public virtual void Start()
     {
         renderer.enabled = false;

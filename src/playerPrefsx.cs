@@ -7,10 +7,6 @@ using UnityEngine;
 [System.Serializable]
 public class playerPrefsx : MonoBehaviour
 {
-    public playerPrefsx()
-    {
-    }
-
     public static int[] GetIntArray(string key)
     {
         return Array.ConvertAll(GetItems(key), int.Parse);

@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class RightMargin : MonoBehaviour
 {
-    public RightMargin()
-    {
-    }
-
     public virtual void Start()
     {
     }

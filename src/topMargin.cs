@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class TopMargin : MonoBehaviour
 {
-    public TopMargin()
-    {
-    }
-
     public virtual void Start()
     {
     }
